@@ -1,0 +1,98 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+using WuLiSrvcClient.LannozoLicenceServiceClient;
+using WuLiTools;
+using WuLiTools.Application;
+using Xunit;
+
+// The tests host services on one address and change the process-wide proxy.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WuLiSrvcClient.Tests
+{
+    public class LannozoLicenceServiceTests
+    {
+        private static string Md5(string text)
+        {
+            using (var md5 = MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
+        }
+
+        private static LannozoLicenceService CreateService(bool expired = false, bool general = false)
+        {
+            return new LannozoLicenceService(() => expired, () => general);
+        }
+
+        [Fact]
+        public void KeyContainerCarriesHashesOfAddressInstanceAndLicenceKey()
+        {
+            string address = new PhysicalAddressList().GetFirstAddress().ToString();
+
+            var container = LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "abc");
+
+            Assert.Equal(Md5(address), container.Key.LicenceKeyPartB);
+            Assert.Equal(Md5("ABC"), container.Key.LicenceKeyPartA);
+            Assert.Equal(container.Key.LicenceKeyPartA,
+                LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "ABC").Key.LicenceKeyPartA);
+            Assert.Equal("SN-1", container.Key.LicenceSerialNumber);
+            Assert.Equal("abc", container.LicenceKey);
+            Assert.Equal(address, container.PhysicalAddress);
+
+            ApplicationContext.ApplicationLaunchArgs.InstanceName = "B";
+            try
+            {
+                Assert.Equal(Md5(address + "-I:B"),
+                    LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "abc").Key.LicenceKeyPartB);
+            }
+            finally
+            {
+                ApplicationContext.ApplicationLaunchArgs.InstanceName = null;
+            }
+        }
+
+        [Fact]
+        public void NullHookIsRejected()
+        {
+            Assert.Throws<ArgumentNullException>(() => new LannozoLicenceService(null, () => false));
+            Assert.Throws<ArgumentNullException>(() => new LannozoLicenceService(() => false, null));
+        }
+
+        [Fact]
+        public void GeneralHookThrowsWrappedTestExceptionBeforeTheServiceIsContacted()
+        {
+            using (var service = CreateService(general: true))
+            {
+                var container = LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "abc");
+
+                var getError = Assert.Throws<LannozoLicenceServiceException>(
+                    () => service.GetLicence("SN-1", "abc", "licence.lic", null));
+                Assert.Equal("This Exception is thrown for testing purposes.", getError.InnerException.Message);
+
+                var logOutError = Assert.Throws<LannozoLicenceServiceException>(() => service.LogOutLicence(container));
+                Assert.Equal("This Exception is thrown for testing purposes.", logOutError.InnerException.Message);
+            }
+        }
+
+        [Fact]
+        public void ExpiredHookThrowsExpiredExceptionUnchanged()
+        {
+            using (var service = CreateService(expired: true))
+            {
+                var error = Assert.Throws<LannozoLicenceServiceLicenceExpiredException>(
+                    () => service.GetLicence("SN-1", "abc", "licence.lic", null));
+                Assert.Null(error.InnerException);
+            }
+        }
+
+        [Fact]
+        public void GetLicenceFailsAfterDispose()
+        {
+            var service = CreateService();
+            service.Dispose();
+
+            Assert.Throws<LannozoLicenceServiceException>(() => service.GetLicence("SN-1", "abc", "licence.lic", null));
+        }
+    }
+}
