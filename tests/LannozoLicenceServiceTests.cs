@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -83,6 +85,42 @@ namespace WuLiSrvcClient.Tests
                 var error = Assert.Throws<LannozoLicenceServiceLicenceExpiredException>(
                     () => service.GetLicence("SN-1", "abc", "licence.lic", null));
                 Assert.Null(error.InnerException);
+            }
+        }
+
+        [Fact]
+        public void ProxySettingsAreAppliedBeforeEachCall()
+        {
+            string settingsFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProxySettings.xml");
+            var target = new Uri("http://lannozo.example/");
+            File.WriteAllText(settingsFile,
+                "<ProxySettings><UseDefaultProxy>false</UseDefaultProxy><ProxyUri>http://localhost:3128/</ProxyUri>" +
+                "<BypassOnLocal>true</BypassOnLocal><UserName>user</UserName><Passwort>secret</Passwort>" +
+                "<Domain>lannozo</Domain></ProxySettings>");
+            try
+            {
+                using (var service = CreateService(general: true))
+                {
+                    Assert.Throws<LannozoLicenceServiceException>(() => service.GetLicence("SN-1", "abc", "licence.lic", null));
+
+                    var proxy = Assert.IsType<WebProxy>(WebRequest.DefaultWebProxy);
+                    Assert.Equal(new Uri("http://localhost:3128/"), proxy.Address);
+                    Assert.True(proxy.BypassProxyOnLocal);
+                    var credentials = Assert.IsType<NetworkCredential>(proxy.Credentials);
+                    Assert.Equal("user", credentials.UserName);
+                    Assert.Equal("secret", credentials.Password);
+                    Assert.Equal("lannozo", credentials.Domain);
+
+                    File.Delete(settingsFile);
+                    Assert.Throws<LannozoLicenceServiceException>(() => service.GetLicence("SN-1", "abc", "licence.lic", null));
+
+                    Assert.NotSame(proxy, WebRequest.DefaultWebProxy);
+                    Assert.Equal(WebRequest.GetSystemWebProxy().GetProxy(target), WebRequest.DefaultWebProxy.GetProxy(target));
+                }
+            }
+            finally
+            {
+                File.Delete(settingsFile);
             }
         }
 
