@@ -267,19 +267,19 @@ namespace WuLiSrvcClient
         /// Runs only with debug logging on. The listed hashes omit the instance suffix, so with an
         /// instance name none matches the selected hardware key.
         /// </summary>
-        private static void ExtendedLogging(PhysicalAddressList pah,
+        private static void ExtendedLogging(PhysicalAddressList physicalAddressList,
             string hardwareKey)
         {
             if (m_log.IsDebugEnabled)
             {
                 m_log.Debug(@"Start ****************************************************");
                 m_log.Debug(string.Format("Selected Key(Phy) {0}, Key(Hash) {1}",
-                    pah.GetFirstAddress(),
+                    physicalAddressList.GetFirstAddress(),
                     hardwareKey));
                 m_log.Debug(string.Format("List of all keys (count = {0})",
-                    pah.PhysicalAddresses.Count));
+                    physicalAddressList.PhysicalAddresses.Count));
 
-                foreach (PhysicalAddress physicalAddress in pah.PhysicalAddresses)
+                foreach (PhysicalAddress physicalAddress in physicalAddressList.PhysicalAddresses)
                 {
                     m_log.Debug(string.Format("Key(Phy) {0}, Key(Hash) {1}",
                         physicalAddress,
