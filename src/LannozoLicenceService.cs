@@ -57,7 +57,7 @@ namespace WuLiSrvcClient
             PhysicalAddressList physicalAddressList = new PhysicalAddressList();
 
             // first (key with best choice ranking)
-            string physicalAddress = (physicalAddressList.GetFirstAddress()).ToString();
+            string physicalAddress = physicalAddressList.GetFirstAddress().ToString();
 
             // Add instancename if defined.
             string hardwareKeyText = physicalAddress;
