@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Security.Cryptography;
-using System.Text;
 
 using WuLiSrvcClient.LannozoLicenceServiceClient;
 using WuLiTools;
@@ -16,12 +14,6 @@ namespace WuLiSrvcClient.Tests
 {
     public class LannozoLicenceServiceTests
     {
-        private static string Md5(string text)
-        {
-            using (var md5 = MD5.Create())
-                return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text))).Replace("-", "").ToLowerInvariant();
-        }
-
         private static LannozoLicenceService CreateService(bool expired = false, bool general = false)
         {
             return new LannozoLicenceService(() => expired, () => general);
@@ -34,8 +26,8 @@ namespace WuLiSrvcClient.Tests
 
             var container = LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "abc");
 
-            Assert.Equal(Md5(address), container.Key.LicenceKeyPartB);
-            Assert.Equal(Md5("ABC"), container.Key.LicenceKeyPartA);
+            Assert.Equal(MD5Cryptor.GenerateHashKey(address), container.Key.LicenceKeyPartB);
+            Assert.Equal(MD5Cryptor.GenerateHashKey("ABC"), container.Key.LicenceKeyPartA);
             Assert.Equal(container.Key.LicenceKeyPartA,
                 LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "ABC").Key.LicenceKeyPartA);
             Assert.Equal("SN-1", container.Key.LicenceSerialNumber);
@@ -45,7 +37,7 @@ namespace WuLiSrvcClient.Tests
             ApplicationContext.ApplicationLaunchArgs.InstanceName = "B";
             try
             {
-                Assert.Equal(Md5(address + "-I:B"),
+                Assert.Equal(MD5Cryptor.GenerateHashKey(address + "-I:B"),
                     LannozoLicenceService.CreateLannozoLicenceServiceKeyContainer("SN-1", "abc").Key.LicenceKeyPartB);
             }
             finally
